@@ -18,7 +18,8 @@ public class GameOverManagement : MonoBehaviour
 		// Player death is checked every frame here.
 		if(playerHealth.currentHealth <= 0)
 		{
-
+			gameOver.SetActive(true);
+			reStartButton.SetActive(true);
 		}
 	}
 }
