@@ -63,9 +63,9 @@ public class SkillButton : MonoBehaviour
                 // than a second after the press. With cd = 5 the fill goes 1, 0.8, 0.6, 0.4, 0.2,
                 // 0.
                 nextUpdate = Mathf.FloorToInt(Time.time) + 1;
-                // Image clamps fillAmount to 0..1, so the last step lands exactly on 0 and Click's
-                // equality check can pass.
-                coverImg.fillAmount -= 1.0f / cd;
+                // Counts whole steps, so the last step lands exactly on 0 and Click's equality check
+                // can pass (subtracting 1/cd each tick would leave 3e-8 with cd = 5).
+                coverImg.fillAmount = (Mathf.RoundToInt(coverImg.fillAmount * cd) - 1) / (float)cd;
             }
         }
     }

@@ -63,6 +63,9 @@ namespace UnityEngine
     {
         public static int FloorToInt(float f) { return (int)System.Math.Floor(f); }
 
+        /// <summary>Rounds half to even, as in Unity.</summary>
+        public static int RoundToInt(float f) { return (int)System.Math.Round(f); }
+
         internal static float Clamp01(float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
     }
 
