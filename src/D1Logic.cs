@@ -73,7 +73,7 @@ public class D1Logic : MonoBehaviour
             if(timer>0 && timer <= 180) 
             {
                 //keep the display for time to kill the boss
-                int time = 180 - (int)timer;
+                int time = (int)(180 - timer);
                 int min = time / 60;
                 int sec = time % 60;
                 if(sec < 10)
