@@ -77,7 +77,7 @@ class Program
         d1.taskMenu.AddComponent<MissionList>();
         level.SetActive(true);
 
-        float nextPrint = 1.5f;
+        float nextPrint = 0.5f;
         float nextShot = 0f;
         while (!d1.completeMenu.activeSelf)
         {
