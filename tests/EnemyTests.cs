@@ -112,6 +112,27 @@ public class EnemyTests : Scene
     }
 
     [Fact]
+    public void BigZombieChargesOnContactAndHitsAtItsRateUntilThePlayerLeaves()
+    {
+        GameObject player = Player();
+        GameObject big = Make("BigZombie", "Enemy");
+        big.AddComponent<Animator>();
+        big.AddComponent<ParticleSystem>();
+        big.AddComponent<CapsuleCollider>();
+        big.AddComponent<ZombieHealth>();
+        big.AddComponent<BigZombieAttack>();
+        big.SetActive(true);
+
+        Enter(big, player);
+        Host.Run(1.05f);
+        Assert.Equal(80, player.GetComponent<PlayerHealth>().currentHealth);
+        Exit(big, player);
+        Host.Run(1f);
+        Assert.Equal(80, player.GetComponent<PlayerHealth>().currentHealth);
+        Assert.Equal(new[] { "Attack", "BackToWalk" }, big.GetComponent<Animator>().triggers);
+    }
+
+    [Fact]
     public void ZombieTriggerSendsItsZombiesAtTheSpawnPoint1_5sApartOnceThePlayerEnters()
     {
         GameObject player = Player();
