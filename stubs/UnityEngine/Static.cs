@@ -69,26 +69,12 @@ namespace UnityEngine
         internal static float Clamp01(float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
     }
 
+    /// <summary>No keyboard, mouse or axes here: everything reads 0.</summary>
     public static class Input
     {
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
 
-        /// <summary>0 unless a test has set it.</summary>
-        public static Vector3 mousePosition { get; set; }
-
-        public static float GetAxisRaw(string axisName)
-        {
-            float v;
-            return axes.TryGetValue(axisName, out v) ? v : 0f;
-        }
-
-        public static void SetAxisRaw(string axisName, float value) { axes[axisName] = value; }
-
-        internal static void Clear()
-        {
-            axes.Clear();
-            mousePosition = Vector3.zero;
-        }
+        public static float GetAxisRaw(string axisName) { return 0f; }
     }
 
     public static class Debug
