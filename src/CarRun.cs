@@ -40,9 +40,9 @@ public class CarRun : MonoBehaviour
     {
         if (carHealth.currentHealth > 0 && isDepartured == true)
         {
-            // Arrival means a complete path with zero remaining distance; this exact zero match
-            // decides when the next checkpoint is chosen.
-            if (nav.pathStatus == NavMeshPathStatus.PathComplete && nav.remainingDistance == 0)
+            // Arrival means a computed, complete path with the car within its stopping distance;
+            // this decides when the next checkpoint is chosen.
+            if (nav.pathStatus == NavMeshPathStatus.PathComplete && !nav.pathPending && nav.remainingDistance <= nav.stoppingDistance)
             {
                 showMoving.SetActive(false);
                 nextDestion.GetComponent<PathChain>().isReached = true;

@@ -68,8 +68,8 @@ public class IllusionLogic : MonoBehaviour
 
     void Logic()
     {
-        // canAttack keeps its last value when enemy is null, but the check below also needs
-        // enemyInRange, which is cleared together with enemy.
+        // canAttack keeps its last value when enemy is null: false once a dead target is dropped,
+        // and the check below also needs enemyInRange, which a leaving target clears.
         if (enemy != null)
         {
             if (enemy.CompareTag("Player"))
@@ -82,14 +82,22 @@ public class IllusionLogic : MonoBehaviour
                 enemyHealth = enemy.GetComponent<ZombieHealth>();
                 canAttack = enemyHealth.currentHealth > 0;
             }
+            else if (enemy.GetComponent<AIHealth>() != null)
+            {
+                canAttack = enemy.GetComponent<AIHealth>().currentHealth > 0;
+            }
             else
             {
-                // Anything not tagged Player and lacking ZombieHealth is assumed to carry
-                // ZombieBossHealth; a target with neither would throw here.
+                // Anything else is assumed to carry ZombieBossHealth; a target without it would
+                // throw here.
                 zombieBossHealth = enemy.GetComponent<ZombieBossHealth>();
                 canAttack = zombieBossHealth.currentHealth > 0;
             }
-
+            // A dead target gives up its slot to the others still in range.
+            if (!canAttack)
+            {
+                enemy = null;
+            }
         }
         
 
@@ -140,18 +148,24 @@ public class IllusionLogic : MonoBehaviour
         
     
     }
+    private void OnTriggerStay(Collider other)
+    {
+        if (enemy == null && enemyInRange)
+        {
+            OnTriggerEnter(other);
+        }
+    }
     private void OnTriggerExit(Collider other)
     {
-        // Any matching object leaving clears the target, even if it was not the one being tracked,
-        // so a still-present target is dropped until it re-enters.
-        if (myTag == "AIBot" && other.gameObject.tag == "Enemy")
+        // Only the tracked target leaving clears it.
+        if (myTag == "AIBot" && other.gameObject.tag == "Enemy" && other.gameObject == enemy)
         {
             enemy = null;
             enemyInRange = false;
         }
         if (myTag == "Enemy")
         {
-            if (other.gameObject.tag == "AIBot" || other.gameObject.tag == "Player")
+            if ((other.gameObject.tag == "AIBot" || other.gameObject.tag == "Player") && other.gameObject == enemy)
             {
                 enemy = null;
                 enemyInRange = false;

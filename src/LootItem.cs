@@ -43,10 +43,6 @@ public class LootItem : MonoBehaviour
         stayTime = 90f;
         playerHealth = FindObjectOfType<PlayerHealth>();
         playerMovement = FindObjectOfType<MovementController>();
-        // Baselines are read once at Start; an effect ending restores these values even if another
-        // pickup changed them meanwhile.
-        originalSpeed = playerMovement.getSpeed();
-        originalDefence = playerHealth.getDefence();
         player  = GameObject.Find("Player");
         Transform playerTrans = player.GetComponent<Transform>();
         itemTextObject = GameObject.Find("Item Text");
@@ -95,12 +91,16 @@ public class LootItem : MonoBehaviour
 
     IEnumerator speedboost()
     {
+        // While a boost already runs (its particle is on), the speed is the boosted one: that
+        // boost keeps the baseline and restores it.
+        bool boosted = speedBoostParticle.activeSelf;
+        if (!boosted) originalSpeed = playerMovement.getSpeed();
         speedBoostParticle.SetActive(true);
         itemText.text = "Speed Boost";
         playerMovement.setSpeed(soldierSpeedBoost);
         gameObject.transform.localScale = new Vector3(0, 0, 0);
         yield return new WaitForSeconds(speedboostTime);
-        playerMovement.setSpeed(originalSpeed);
+        if (!boosted) playerMovement.setSpeed(originalSpeed);
         speedBoostParticle.SetActive(false);
         itemText.text = string.Empty;
         Destroy(gameObject);
@@ -108,12 +108,14 @@ public class LootItem : MonoBehaviour
 
     IEnumerator defenceboost()
     {
+        bool boosted = defenceParticle.activeSelf;
+        if (!boosted) originalDefence = playerHealth.getDefence();
         playerHealth.setDefence(tankDefenceBoost);
         gameObject.transform.localScale = new Vector3(0, 0, 0);
         defenceParticle.SetActive(true);
         itemText.text = "Defence Boost";
         yield return new WaitForSeconds(defenceBoostTime);
-        playerHealth.setDefence(originalDefence);
+        if (!boosted) playerHealth.setDefence(originalDefence);
         defenceParticle.SetActive(false);
         itemText.text = string.Empty;
         Destroy(gameObject);

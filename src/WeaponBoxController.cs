@@ -20,7 +20,7 @@ public class WeaponBoxController : MonoBehaviour
         {
             weapon1.SetActive(true);
         }
-        else
+        else if (currentWeapon == 2)
         {
             weapon2.SetActive(true);
         }

@@ -61,7 +61,7 @@ public class ZombieBossMoveAttack : MonoBehaviour {
         if (enemyHealth.currentHealth > enemyHealth.startingHealth*0.66 && playerHealth.currentHealth > 0) {
             timer1 += Time.deltaTime;
             FollowPlayer();
-            if (timer1 >= timeBetweenAttacks) {
+            if (timer1 >= timeBetweenAttacks1) {
                 Attack1();
             }
         } else if(enemyHealth.currentHealth > enemyHealth.startingHealth * 0.33 && playerHealth.currentHealth > 0) {
@@ -87,7 +87,7 @@ public class ZombieBossMoveAttack : MonoBehaviour {
             // mid-flame.
             StopAttack2();
             timer1 += Time.deltaTime;
-            if (timer1 >= timeBetweenAttacks) {
+            if (timer1 >= timeBetweenAttacks1) {
                 Attack1();
             }
             timer3 += Time.deltaTime;

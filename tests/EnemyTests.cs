@@ -53,12 +53,7 @@ public class EnemyTests : Scene
         AILogic logic = bot.AddComponent<AILogic>();
         logic.distance = 5;
         logic.positonList = new[] { At("W1", 10, 0), At("W2", 10, 10) };
-        GameObject gun = Make("Gun", "Untagged", bot);
-        gun.AddComponent<ParticleSystem>();
-        gun.AddComponent<AudioSource>();
-        gun.AddComponent<Light>();
-        gun.AddComponent<AIShooting>().bullets = Make("Bullet", "Bullet");
-        gun.SetActive(true);
+        GameObject gun = AIGun(bot);
         bot.SetActive(true);
 
         Host.Run(2.2f);

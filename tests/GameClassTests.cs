@@ -115,27 +115,37 @@ public class GameClassTests : Scene
     public void IllusionBotAtZeroHealthStopsShootingAndRevivesAtItsStartAfterTenSeconds()
     {
         Player();
-        GameObject bot = Make("Bot", "AIBot");
-        bot.transform.position = new Vector3(0, 0, -5);
-        bot.AddComponent<Animator>();
-        bot.AddComponent<NavMeshAgent>();
-        var health = bot.AddComponent<AIHealth>();
-        bot.AddComponent<IllusionLogic>().distance = 2;
-        GameObject gun = Make("Gun", "Untagged", bot);
-        gun.AddComponent<ParticleSystem>();
-        gun.AddComponent<AudioSource>();
-        gun.AddComponent<Light>();
-        gun.AddComponent<AIShooting>().bullets = Make("Bullet", "Bullet");
-        gun.SetActive(true);
-        bot.SetActive(true);
+        GameObject bot = Bot("Bot", "AIBot", new Vector3(0, 0, -5));
+        var health = bot.GetComponent<AIHealth>();
         GameObject zombie = Zombie();
         zombie.transform.position = new Vector3(10, 0, 0);
         zombie.SetActive(true);
+        GameObject other = Zombie("Other");
+        other.transform.position = new Vector3(-10, 0, 0);
+        other.SetActive(true);
         Host.Step(0.02f);
         Enter(bot, zombie);
+        Enter(bot, other);
+        Exit(bot, other);
         Host.Run(1);
         int shots = GameObject.FindGameObjectsWithTag("Bullet").Length;
         Assert.True(shots > 1);
+
+        // The tracked zombie dies; the other, back in range, takes its slot.
+        Enter(bot, other);
+        zombie.GetComponent<ZombieHealth>().TakeDamage(100);
+        Host.Step(0.02f);
+        shots = GameObject.FindGameObjectsWithTag("Bullet").Length;
+        bot.SendMessage("OnTriggerStay", other.GetComponent<Collider>());
+        Host.Run(0.5f);
+        Assert.True(GameObject.FindGameObjectsWithTag("Bullet").Length > shots);
+
+        // An enemy bot chases the player's bot.
+        GameObject foe = Bot("Foe", "Enemy", new Vector3(0, 0, 5));
+        Enter(foe, bot);
+        Host.Run(0.5f);
+        Assert.Equal(bot.transform.position, foe.GetComponent<NavMeshAgent>().destination);
+        shots = GameObject.FindGameObjectsWithTag("Bullet").Length;
 
         health.currentHealth = 0;
         float dead = 0;
@@ -144,6 +154,20 @@ public class GameClassTests : Scene
         Assert.Equal(shots, GameObject.FindGameObjectsWithTag("Bullet").Length);
         Assert.Equal(100, health.currentHealth);
         Assert.Equal(new Vector3(0, 0, -5), bot.transform.position);
+    }
+
+    static GameObject Bot(string name, string tag, Vector3 at)
+    {
+        GameObject bot = Make(name, tag);
+        bot.transform.position = at;
+        bot.AddComponent<Animator>();
+        bot.AddComponent<CapsuleCollider>();
+        bot.AddComponent<NavMeshAgent>();
+        bot.AddComponent<AIHealth>();
+        bot.AddComponent<IllusionLogic>().distance = 2;
+        AIGun(bot);
+        bot.SetActive(true);
+        return bot;
     }
 
     [Fact]

@@ -230,6 +230,18 @@ public class LevelD1D2Tests : Scene
     }
 
     [Fact]
+    public void D2CarStoppingShortOfACheckpointDrivesOnToTheNext()
+    {
+        GameObject zombie;
+        D2MissionTrigger start;
+        D2Logic d2 = D2(out start, out zombie);
+        d2.car.GetComponent<NavMeshAgent>().stoppingDistance = 0.5f;
+        start.mission.GetComponent<MissionList>().click();
+        Host.Run(2.5f);
+        Assert.InRange(d2.car.transform.position.x, 19.5f, 20f);
+    }
+
+    [Fact]
     public void D2CarBarTurnsFromGreenThroughYellowToRedAndTheCarStopsAtZero()
     {
         GameObject zombie;

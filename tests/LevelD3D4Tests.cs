@@ -79,6 +79,8 @@ public class LevelD3D4Tests : Scene
         NavMeshAgent nav = zone.boss.GetComponent<NavMeshAgent>();
         Host.Run(0.6f);
         Assert.Equal(player.transform.position, nav.destination);
+        Assert.Null(Object.FindObjectOfType<ZombieBossGasAttack>());
+        Host.Run(1f);
         GameObject gas = Object.FindObjectOfType<ZombieBossGasAttack>().gameObject;
         Enter(gas, player);
         Host.Run(0.5f);

@@ -197,9 +197,13 @@ public class PlayerTests : Scene
         Exit(dropped.gameObject, player);
         Assert.Equal(12f, movement.getSpeed());
         Assert.Equal("Speed Boost", itemText.text);
+        LootItem late = Potion(2);
         Host.Run(5.1f);
         Assert.Equal(6f, movement.getSpeed());
         Assert.True(dropped == null);
+        Exit(late.gameObject, player);
+        Host.Run(5.1f);
+        Assert.Equal(6f, movement.getSpeed());
 
         var health = player.GetComponent<PlayerHealth>();
         health.TakeDamage(60);

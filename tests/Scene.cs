@@ -71,6 +71,18 @@ public abstract class Scene : IDisposable
         return zombie;
     }
 
+    /// <summary>A bot's gun (active), firing Bullet-tagged copies.</summary>
+    protected static GameObject AIGun(GameObject bot)
+    {
+        GameObject gun = Make("Gun", "Untagged", bot);
+        gun.AddComponent<ParticleSystem>();
+        gun.AddComponent<AudioSource>();
+        gun.AddComponent<Light>();
+        gun.AddComponent<AIShooting>().bullets = Make("Bullet", "Bullet");
+        gun.SetActive(true);
+        return gun;
+    }
+
     protected static void Enter(GameObject trigger, GameObject other)
     {
         trigger.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());

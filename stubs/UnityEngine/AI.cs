@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: NavMeshAgent (UnityEngine.AI). There is no nav mesh: an enabled,
-// unstopped agent moves its object straight toward its destination at its speed each frame, reaching
-// it exactly, and every path is complete.
+// unstopped agent moves its object straight toward its destination at its speed each frame until it
+// is within its stopping distance, and every path is complete at once.
 namespace UnityEngine.AI
 {
     public enum NavMeshPathStatus
@@ -19,6 +19,7 @@ namespace UnityEngine.AI
         public bool isStopped { get; set; }
         public Vector3 destination { get; private set; }
         public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
+        public bool pathPending { get { return false; } }
 
         public float remainingDistance
         {
@@ -36,7 +37,7 @@ namespace UnityEngine.AI
 
         internal override void HostStep()
         {
-            if (!enabled || isStopped || !hasDestination) return;
+            if (!enabled || isStopped || !hasDestination || remainingDistance < stoppingDistance) return;
             Vector3 toTarget = destination - transform.position;
             float step = speed * Time.deltaTime;
             transform.position = toTarget.magnitude <= step ? destination : transform.position + toTarget.normalized * step;
