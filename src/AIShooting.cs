@@ -73,7 +73,7 @@ public class AIShooting : MonoBehaviour {
 		gunParticles.Play ();
 
 		GameObject obj = Instantiate (bullets, 
-			transform.position, transform.rotation) as GameObject;
+			transform.position, transform.rotation);
 
 		obj.SetActive(true);
 	}

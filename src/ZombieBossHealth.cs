@@ -45,7 +45,7 @@ public class ZombieBossHealth : MonoBehaviour
     {
         //color change
         if (currentHealth * 1f/(startingHealth * 1f) > 0.7f){
-            fill.color = Color.Lerp(Color.yellow, new Color(0.101960786f, 0.57254905f, 0.22352941f, 1), (currentHealth * 1f / (startingHealth * 1f) - 0.7f)/0.3f);
+            fill.color = Color.Lerp(Color.yellow, new Color(26 / 255f, 146 / 255f, 57 / 255f, 1), (currentHealth * 1f / (startingHealth * 1f) - 0.7f)/0.3f);
         }
         else{
             // At 70% or below it goes from red to yellow. At 420 of 1200 the ratio is 0.35, giving
