@@ -52,10 +52,6 @@ public class MovementController : MonoBehaviour
 
     void FixedUpdate()
     {
-        //Moving
-        float h = Input.GetAxisRaw("Horizontal");
-        float v = Input.GetAxisRaw("Vertical");
-
         // Camera, move, turn and animation all read the same joystick state in one physics step.
         setCamera();
         MoveWithTouchPad();
@@ -111,7 +107,6 @@ public class MovementController : MonoBehaviour
         //facing to the movement direction
         float directionX = Input.GetAxisRaw("DirectionX");
         float directionY = Input.GetAxisRaw("DirectionY");
-        Vector3 aim = transform.position;
         Vector3 targetDirection = new Vector3(directionX, 0, directionY);
 
         if (targetDirection != Vector3.zero)
@@ -124,8 +119,6 @@ public class MovementController : MonoBehaviour
     void TurningWithTouchPad()
     {
         //facing to the movement direction
-        Vector3 aim = transform.position;
-
         float directionX = rightController.GetTouchPosition.x;
         float directionY = rightController.GetTouchPosition.y;
 

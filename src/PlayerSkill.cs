@@ -65,12 +65,12 @@ public class PlayerSkill : MonoBehaviour
     private void spawnStunTrap()
     {
         // Every skill object spawns 0.65 units above the player's pivot, at world rotation.
-        GameObject trap = Instantiate(stunTrap, new Vector3(transform.position.x, transform.position.y+0.65f, transform.position.z), Quaternion.identity);
+        Instantiate(stunTrap, new Vector3(transform.position.x, transform.position.y+0.65f, transform.position.z), Quaternion.identity);
     }
 
     private void spawnLandMine()
     {
-        GameObject mine = Instantiate(landMine, new Vector3(transform.position.x, transform.position.y + 0.65f, transform.position.z), Quaternion.identity);
+        Instantiate(landMine, new Vector3(transform.position.x, transform.position.y + 0.65f, transform.position.z), Quaternion.identity);
     }
 
     /// <summary>
